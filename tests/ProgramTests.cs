@@ -24,7 +24,7 @@ namespace datapack_generator.Tests
             };
             using (Process process = Process.Start(start))
             {
-                // One key, the three lines, one key
+                // Read the output while the program runs, then type one key, the three lines, one key
                 var output = process.StandardOutput.ReadToEndAsync();
                 process.StandardInput.Write("\n" + name + "\n" + description + "\n" + namespacename + "\n\n");
                 process.StandardInput.Flush();

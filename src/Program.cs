@@ -21,6 +21,8 @@ namespace datapack_generator
 
             // Create New Datapack
             string path = @"../../../../Datapacks/" + dpname;
+            // Set by any step that fails, so the end does not report success
+            bool failed = false;
 
             try
             {
@@ -38,8 +40,9 @@ namespace datapack_generator
             }
             catch (Exception e)
             {
-                // A failure here is only printed; the steps below still run and each prints its
-                // own error.
+                // A failure here is printed and noted; the steps below still run and each prints
+                // its own error.
+                failed = true;
                 Console.WriteLine("The process failed: {0}", e.ToString());
             }
             // Create Pack.Mcmeta
@@ -65,6 +68,7 @@ namespace datapack_generator
             }
             catch (Exception ex)
             {
+                failed = true;
                 Console.WriteLine(ex.ToString());
             }
 
@@ -76,6 +80,7 @@ namespace datapack_generator
             {   DirectoryInfo di = Directory.CreateDirectory(loadpath); }
             catch (Exception e)
             {
+                failed = true;
                 Console.WriteLine("The process failed: {0}", e.ToString());
             }
 
@@ -87,6 +92,7 @@ namespace datapack_generator
             { DirectoryInfo di = Directory.CreateDirectory(corepath); }
             catch (Exception e)
             {
+                failed = true;
                 Console.WriteLine("The process failed: {0}", e.ToString());
             }
 
@@ -108,6 +114,7 @@ namespace datapack_generator
             }
             catch (Exception ex)
             {
+                failed = true;
                 Console.WriteLine(ex.ToString());
             }
 
@@ -127,6 +134,7 @@ namespace datapack_generator
             }
             catch (Exception ex)
             {
+                failed = true;
                 Console.WriteLine(ex.ToString());
             }
 
@@ -147,6 +155,7 @@ namespace datapack_generator
             }
             catch (Exception ex)
             {
+                failed = true;
                 Console.WriteLine(ex.ToString());
             }
 
@@ -164,6 +173,7 @@ namespace datapack_generator
             }
             catch (Exception ex)
             {
+                failed = true;
                 Console.WriteLine(ex.ToString());
             }
 
@@ -181,14 +191,21 @@ namespace datapack_generator
             }
             catch (Exception ex)
             {
+                failed = true;
                 Console.WriteLine(ex.ToString());
             }
 
             // END!
-            Console.Clear();
-            // This message is shown even when earlier steps failed, since each failure was only
-            // printed.
-            Console.WriteLine("Secssefuly Created Datapack!\n\nPress any key to exit . . .");
+            // After a failed step the screen keeps the printed errors and reports the failure
+            if (failed)
+            {
+                Console.WriteLine("\nThe Datapack could not be fully created.\n\nPress any key to exit . . .");
+            }
+            else
+            {
+                Console.Clear();
+                Console.WriteLine("Secssefuly Created Datapack!\n\nPress any key to exit . . .");
+            }
             Console.ReadKey();
         }
     }

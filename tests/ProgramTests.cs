@@ -71,6 +71,19 @@ namespace datapack_generator.Tests
         }
 
         [Fact]
+        public void ReportsAFailedStep()
+        {
+            // A file named Datapacks stands where the folder must go, so no step can write
+            string root = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllText(Path.Combine(root, "Datapacks"), "");
+
+            string output = Run(root, "My Pack", "desc", "mypack");
+            Assert.Contains("The Datapack could not be fully created.", output);
+            Assert.DoesNotContain("Secssefuly Created Datapack!", output);
+            Directory.Delete(root, true);
+        }
+
+        [Fact]
         public void RefusesAnExistingPack()
         {
             string root = Directory.CreateTempSubdirectory().FullName;

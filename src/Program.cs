@@ -36,7 +36,7 @@ namespace datapack_generator
                 }
                 // CreateDirectory also creates the missing parent folders, so the Datapacks folder
                 // four levels up does not need to exist beforehand.
-                DirectoryInfo di = Directory.CreateDirectory(path);
+                Directory.CreateDirectory(path);
             }
             catch (Exception e)
             {
@@ -77,7 +77,7 @@ namespace datapack_generator
             string loadpath = @"../../../../Datapacks/" + dpname + "/data/minecraft/tags/functions";
             // Create Directory
             try
-            {   DirectoryInfo di = Directory.CreateDirectory(loadpath); }
+            { Directory.CreateDirectory(loadpath); }
             catch (Exception e)
             {
                 failed = true;
@@ -89,7 +89,7 @@ namespace datapack_generator
             string corepath = @"../../../../Datapacks/" + dpname + "/data/" + namespacename + "/functions";
             // Create Directory
             try
-            { DirectoryInfo di = Directory.CreateDirectory(corepath); }
+            { Directory.CreateDirectory(corepath); }
             catch (Exception e)
             {
                 failed = true;
